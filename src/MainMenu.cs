@@ -140,7 +140,7 @@ public class MainMenu : MonoBehaviour {
 			return;	
 		}
 		if(activeCamera==true){
-			float x = Random.Range(0,15) * Time.time;
+			float x = Random.Range(0,15);
 			GUI.DrawTexture(new Rect(-x, -x, (Screen.width + 15) + x, (Screen.height+15) + x),cameraEffect2);
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),cameraEffect1);
 			GUI.skin.label.fontSize=12;
@@ -271,8 +271,8 @@ public class MainMenu : MonoBehaviour {
 					GUI.Label(new Rect(Screen.width/2-85,Screen.height/2-40,200,20),"Robbing - Don't leave this area!");
 				}
 				GUI.DrawTexture(new Rect(Screen.width/2-100,Screen.height/2-70,200,30),loadingBar);
-				if(robbingPercent<1960){
-					robbingPercent+=Time.deltaTime+1;
+				if(robbingPercent<1960 && Event.current.type==EventType.Repaint){
+					robbingPercent+=Time.deltaTime*50;
 				}
 				GUI.DrawTexture(new Rect(Screen.width/2-98,Screen.height/2-68,robbingPercent/10,26),loadingStatus);
 				GUI.Label(new Rect(Screen.width/2-20,Screen.height/2-64,200,20),"$"+((int)robbingPercent*1000));

@@ -43,10 +43,12 @@ public class JobTests {
 
 	static string Line(string start) => Engine.screen.First(line => line.StartsWith(start));
 
+	static float[] RectOf(string start) => Regex.Match(Line(start), @"\((.*?)\)").Groups[1].Value
+		.Split(", ").Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+
 	// Taps the middle of the button of that text as the last frame drew it.
 	static void Tap(string button){
-		float[] r = Regex.Match(Line("Button \"" + button + "\""), @"\((.*?)\)").Groups[1].Value
-			.Split(", ").Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+		float[] r = RectOf("Button \"" + button + "\"");
 		Engine.Tap(r[0] + r[2] / 2, r[1] + r[3] / 2);
 	}
 
@@ -155,8 +157,11 @@ public class JobTests {
 	[Fact]
 	public void LevelStartShowsObjectiveThenContinueSpawnsRobberAtCheckpointRun(){
 		MainMenu menu = Menu();
+		Time.time = 300;
 		Enter("Robber");
 		Assert.True(Shows("\"cameraEffect1\"") && Shows("Hurry up to the safe"));
+		float[] shake = RectOf("Texture \"cameraEffect2\"");
+		Assert.True(shake[0] > -15 && shake[2] < 830, "the camera effect stays within 15 px of the screen");
 		Assert.Equal(new Vector3(-3, 6, 2), menu.transform.position);
 		Assert.Null(GameObject.FindWithTag("swats"));
 		Tap("Continue");
@@ -220,6 +225,9 @@ public class JobTests {
 		Engine.Hold(92, 330, 6);
 		Engine.Frame();
 		Assert.True(Shows("Robbing - Don't leave this area!"));
+		float robbed = menu.robbingPercent;
+		for(int i = 0; i < 50; i++) Engine.Tap(700, 100);
+		Assert.InRange(menu.robbingPercent - robbed, 49, 51);
 		Engine.Wait(40);
 		Assert.True(Shows("Robbery Complete"));
 		Tap("Continue");

@@ -179,6 +179,12 @@ public static class GUI {
 	}
 }
 
+public enum EventType { MouseDown, Repaint }
+public class Event {
+	public static Event current = new Event();
+	public EventType type;
+}
+
 public static class Screen {
 	public static int width = 800, height = 480;
 }
@@ -252,7 +258,8 @@ public static class Engine {
 		objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList().Where(b => b.gameObject.active && objects.Contains(b.gameObject));
 
 	// OnGUI runs once for a tap's event, if there is one, then once to repaint: the screen is the repaint.
-	static void Gui(){
+	static void Gui(EventType type){
+		Event.current.type = type;
 		foreach(var b in Behaviours()){ GUI.changed = false; GUI.color = Color.white; Send(b, "OnGUI"); }
 	}
 
@@ -263,9 +270,9 @@ public static class Engine {
 		foreach(var b in Behaviours().Where(b => !b.started)){ b.started = true; Send(b, "Start"); }
 		foreach(var b in Behaviours()) Send(b, "FixedUpdate");
 		foreach(var b in Behaviours()) Send(b, "Update");
-		if(GUI.click != null){ Gui(); GUI.click = null; }
+		if(GUI.click != null){ Gui(EventType.MouseDown); GUI.click = null; }
 		screen.Clear();
-		Gui();
+		Gui(EventType.Repaint);
 		Input.touches = new Touch[0];
 		if(pending == null) return;
 		string level = pending;
