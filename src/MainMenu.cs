@@ -428,7 +428,7 @@ public class MainMenu : MonoBehaviour {
 					GUI.color=Color.white;
 				}
 				if(tempTeam==2){
-					GUI.color=new Color(1,0,0,1);
+					GUI.color=Color.red;
 				}
 				else{
 					GUI.color=Color.white;
@@ -442,7 +442,7 @@ public class MainMenu : MonoBehaviour {
 					}
 				}
 				if(tempTeam==1){
-					GUI.color=new Color(1,0,0,1);
+					GUI.color=Color.red;
 				}
 				else{
 					GUI.color=Color.white;
@@ -580,7 +580,7 @@ public class MainMenu : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width/2-cnr2tex.width/2+80,Screen.height/2-cnr2tex.height/2+200,260,100)," ")){
 					Application.OpenURL("market://details?id=com.DraroRel_Games.Cops_And_Robbers_2");	
 				}
-				GUI.color = new Color(1,1,1,1);
+				GUI.color = Color.white;
 				GUI.DrawTexture(new Rect(Screen.width/2-cnr2tex.width/2,Screen.height/2-cnr2tex.height/2,cnr2tex.width,cnr2tex.height),cnr2tex);
 			}
 			GUI.skin.button.fontSize=12;
