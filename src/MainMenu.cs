@@ -668,7 +668,7 @@ public class MainMenu : MonoBehaviour {
 		robbingPercent=0;
 		showAlert=false;
 		GetComponent<PlayerController>().playerCamera.localPosition = new Vector3(0, 0.9513572f, 0);
-		GetComponent<PlayerController>().playerCamera.localRotation = Quaternion.Euler(0,0,0f);
+		GetComponent<PlayerController>().playerCamera.localRotation = Quaternion.identity;
 			
 		if(tempTeam==0){
 			activeCamera=false;

@@ -82,6 +82,7 @@ public struct Vector3 {
 public struct Quaternion {
 	public Vector3 eulerAngles;
 	public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
+	public static Quaternion identity => Euler(0, 0, 0);
 	// Turns about z, then x, then y, the order in which Euler angles apply.
 	public static Vector3 operator *(Quaternion q, Vector3 v){
 		float d = MathF.PI / 180, x = q.eulerAngles.x * d, y = q.eulerAngles.y * d, z = q.eulerAngles.z * d;
